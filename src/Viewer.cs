@@ -533,6 +533,36 @@ namespace ServiceDependencyViewer
 			}
 		}
 
+		private void copySelectedToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			CopyRows((GridMenu.SourceControl as DataGridView).SelectedRows);
+		}
+
+		private void copyAllToolStripMenuItem1_Click(object sender, EventArgs e)
+		{
+			CopyRows((GridMenu.SourceControl as DataGridView).Rows);
+		}
+
+		/// <summary>
+		/// Puts the rows of the grid the menu was opened on to the clipboard, tab-separated as for
+		/// a .tsv file.
+		/// </summary>
+		private void CopyRows(IEnumerable rows)
+		{
+			StringBuilder Output = new StringBuilder();
+			foreach (DataGridViewRow row in rows)
+			{
+				if (!row.IsNewRow)
+				{
+					Output.Append(GetDelimitedLine(row, "\t"));
+				}
+			}
+			if (Output.Length > 0)
+			{
+				Clipboard.SetText(Output.ToString());
+			}
+		}
+
 		private void saveAsToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			SaveDialog.DefaultExt = "txt";
@@ -1203,6 +1233,7 @@ namespace ServiceDependencyViewer
             this.copySelectedToolStripMenuItem.Name = "copySelectedToolStripMenuItem";
             this.copySelectedToolStripMenuItem.Size = new System.Drawing.Size(128, 22);
             this.copySelectedToolStripMenuItem.Text = "Copy selected";
+            this.copySelectedToolStripMenuItem.Click += new System.EventHandler(this.copySelectedToolStripMenuItem_Click);
             //
             //copyAllToolStripMenuItem1
             //
@@ -1210,6 +1241,7 @@ namespace ServiceDependencyViewer
             this.copyAllToolStripMenuItem1.Name = "copyAllToolStripMenuItem1";
             this.copyAllToolStripMenuItem1.Size = new System.Drawing.Size(128, 22);
             this.copyAllToolStripMenuItem1.Text = "Copy All";
+            this.copyAllToolStripMenuItem1.Click += new System.EventHandler(this.copyAllToolStripMenuItem1_Click);
             //
             //saveAsToolStripMenuItem1
             //
