@@ -729,39 +729,47 @@ namespace ServiceDependencyViewer
 			// Jet 4.0 writes the older Excel 8.0 format; HDR=Yes makes the first row hold the
 			// column names created below.
 			System.Data.OleDb.OleDbConnection databaseConnection = new System.Data.OleDb.OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;" + "Data Source=" + fileName + ";" + "Extended Properties=\"Excel 8.0;" + "HDR=Yes;\";");
-			databaseConnection.Open();
 			// Every column is created as text, and the insert parameters are passed as strings, so
 			// the types match.
 			System.Data.OleDb.OleDbCommand databaseCmd = new System.Data.OleDb.OleDbCommand("CREATE TABLE [Sheet1] (" + GetExcelTableColumnNames(grid.Columns) + ")");
-			databaseCmd.Connection = databaseConnection;
-			databaseCmd.ExecuteNonQuery();
-			if (grid.SelectedRows.Count == 0)
+			databaseConnection.Open();
+			try
 			{
-				foreach (DataGridViewRow row in grid.Rows)
+				databaseCmd.Connection = databaseConnection;
+				databaseCmd.ExecuteNonQuery();
+				if (grid.SelectedRows.Count == 0)
 				{
-					if ((!row.IsNewRow))
+					foreach (DataGridViewRow row in grid.Rows)
 					{
-						// One command object is reused for every row; its text and parameters are
-						// rebuilt each time.
-						databaseCmd.CommandText = GetInsertCommandString(row);
-						AddInsertParameters(databaseCmd, row);
-						databaseCmd.ExecuteNonQuery();
+						if ((!row.IsNewRow))
+						{
+							// One command object is reused for every row; its text and parameters are
+							// rebuilt each time.
+							databaseCmd.CommandText = GetInsertCommandString(row);
+							AddInsertParameters(databaseCmd, row);
+							databaseCmd.ExecuteNonQuery();
+						}
+					}
+				}
+				else
+				{
+					foreach (DataGridViewRow row in grid.SelectedRows)
+					{
+						if ((!row.IsNewRow))
+						{
+							databaseCmd.CommandText = GetInsertCommandString(row);
+							AddInsertParameters(databaseCmd, row);
+							databaseCmd.ExecuteNonQuery();
+						}
 					}
 				}
 			}
-			else
+			finally
 			{
-				foreach (DataGridViewRow row in grid.SelectedRows)
-				{
-					if ((!row.IsNewRow))
-					{
-						databaseCmd.CommandText = GetInsertCommandString(row);
-						AddInsertParameters(databaseCmd, row);
-						databaseCmd.ExecuteNonQuery();
-					}
-				}
+				// Releases the command and the workbook file, also when a statement fails.
+				databaseCmd.Dispose();
+				databaseConnection.Close();
 			}
-			databaseConnection.Close();
 		}
 
 		private string GetInsertCommandString(DataGridViewRow row)

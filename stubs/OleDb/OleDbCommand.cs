@@ -28,7 +28,7 @@ namespace System.Data.OleDb
 	/// sheet whose first row holds the column names (HDR=Yes), and Insert Into [name] (...) values
 	/// (?,...) appends a row of the parameter values in order.
 	/// </summary>
-	public class OleDbCommand
+	public class OleDbCommand : IDisposable
 	{
 		public OleDbCommand(string commandText)
 		{
@@ -59,6 +59,11 @@ namespace System.Data.OleDb
 				row.CreateCell(i).SetCellValue(Convert.ToString(Parameters.Values[i]));
 			}
 			return 1;
+		}
+
+		/// <summary>Holds nothing to release; the workbook belongs to the connection.</summary>
+		public void Dispose()
+		{
 		}
 	}
 }
