@@ -450,7 +450,7 @@ namespace ServiceDependencyViewer
 			Menu_DriverPropertyGrid.Checked = true;
 		}
 
-		private void Menu_ServiceDetails_CheckedChanged(object sender, System.EventArgs e)
+		private void Menu_Details_CheckedChanged(object sender, System.EventArgs e)
 		{
 			if (Menu_Details.Checked)
 			{
@@ -1033,7 +1033,7 @@ namespace ServiceDependencyViewer
             this.Menu_Details.Name = "Menu_Details";
             this.Menu_Details.Size = new System.Drawing.Size(217, 22);
             this.Menu_Details.Text = "Details";
-            this.Menu_Details.CheckedChanged += new System.EventHandler(this.Menu_ServiceDetails_CheckedChanged);
+            this.Menu_Details.CheckedChanged += new System.EventHandler(this.Menu_Details_CheckedChanged);
             this.Menu_Details.Click += new System.EventHandler(this.Menu_Details_Click);
             //
             //Menu_ServicePropertyGrid
