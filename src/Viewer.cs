@@ -103,8 +103,7 @@ namespace ServiceDependencyViewer
 				// this tree.
 				if (service["ProcessId"].ToString() != "0")
 				{
-					ManagementObject process;
-					process = new ManagementObject("Win32_Process.Handle='" + service["ProcessId"].ToString() + "'");
+					ManagementObject process = new ManagementObject("Win32_Process.Handle='" + service["ProcessId"].ToString() + "'");
 					// Process nodes are keyed by process id, so services sharing one host process
 					// collect under a single node and the process is added to Processes only once.
 					if (!ProcessTree.Nodes.ContainsKey(service["ProcessId"].ToString()))
@@ -190,8 +189,7 @@ namespace ServiceDependencyViewer
 		{
 			foreach (ManagementObject instance in instances)
 			{
-				DataRow row;
-				row = table.NewRow();
+				DataRow row = table.NewRow();
 				foreach (DataColumn column in table.Columns)
 				{
 					if (instance[column.ColumnName] != null)
@@ -273,7 +271,7 @@ namespace ServiceDependencyViewer
 		private void ShowDetails(TreeNode node)
 		{
 			Details.Clear();
-			if ((node.Name != "Antecedent") & (node.Name != "Dependent"))
+			if (node.Name != "Antecedent" && node.Name != "Dependent")
 			{
 				ManagementObject instance;
 				// Top-level nodes of all three trees are keyed by Name, so nested nodes of related
@@ -358,7 +356,7 @@ namespace ServiceDependencyViewer
 
 			// Level 0 is a top-level item and level 1 is a grouping node, so only related-item
 			// nodes at level 2 or deeper get here.
-			if ((e.Node.Level > 1) & (e.Node.Nodes.Count == 0))
+			if (e.Node.Level > 1 && e.Node.Nodes.Count == 0)
 			{
 				ManagementObject service;
 				// Nested nodes hold only a direction string in their Tag, so the ManagementObject
@@ -741,7 +739,7 @@ namespace ServiceDependencyViewer
 				{
 					foreach (DataGridViewRow row in grid.Rows)
 					{
-						if ((!row.IsNewRow))
+						if (!row.IsNewRow)
 						{
 							// One command object is reused for every row; its text and parameters are
 							// rebuilt each time.
@@ -755,7 +753,7 @@ namespace ServiceDependencyViewer
 				{
 					foreach (DataGridViewRow row in grid.SelectedRows)
 					{
-						if ((!row.IsNewRow))
+						if (!row.IsNewRow)
 						{
 							databaseCmd.CommandText = GetInsertCommandString(row);
 							AddInsertParameters(databaseCmd, row);
